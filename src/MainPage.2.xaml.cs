@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace TaradodatApp
+{
+    public partial class MainPage : ContentPage
+    {
+    }
+}
