@@ -1,8 +1,0 @@
-using Xamarin.Forms;
-
-namespace TaradodatApp
-{
-    public partial class MainPage : ContentPage
-    {
-    }
-}
