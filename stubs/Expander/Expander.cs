@@ -14,7 +14,6 @@ namespace Xamarin.Forms
             get { return _header; }
             set
             {
-                Children.Remove(_header);
                 _header = value;
                 _header.GestureRecognizers.Add(new TapGestureRecognizer { Command = new Command(OnHeaderTapped) });
                 Children.Insert(0, _header);
@@ -30,7 +29,6 @@ namespace Xamarin.Forms
             get { return _content; }
             set
             {
-                Children.Remove(_content);
                 _content = value;
                 _content.IsVisible = false;
                 Children.Add(_content);
