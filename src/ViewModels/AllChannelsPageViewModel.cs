@@ -154,8 +154,9 @@ namespace TaradodatApp.ViewModels
 
 
                     // Subscribed only after the popup is pushed and removed after the first OK, so
-                    // each opening handles one confirmation; opening the popup again before OK
-                    // would add a second handler for the same message.
+                    // each opening handles one confirmation; the handler of a popup closed with
+                    // cancel is removed first, so it never applies that popup's choice.
+                    MessagingCenter.Unsubscribe<App>(App.Current, "BtnOk_Clicked");
                     MessagingCenter.Subscribe<App>(App.Current, "BtnOk_Clicked", (sender) =>
                    {
 
@@ -212,6 +213,7 @@ namespace TaradodatApp.ViewModels
                     var pageFilter = new FilterPopup(ChannelsCategoriesList.ToList(), "قائمة التصنيفات");
                     await PopupNavigation.Instance.PushAsync(pageFilter, true);
 
+                    MessagingCenter.Unsubscribe<App>(App.Current, "BtnOk_Clicked");
                     MessagingCenter.Subscribe<App>(App.Current, "BtnOk_Clicked", (sender) =>
                     {
                         if (pageFilter.SelectedFilter != null)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json;
+using Rg.Plugins.Popup.Services;
 using TaradodatApp.Host;
 using TaradodatApp.Models;
 using Xunit;
@@ -50,6 +51,9 @@ namespace TaradodatApp.Tests
         /// </summary>
         public string Run(params string[] commands)
         {
+            PopupNavigation.Instance.PopAllAsync();
+            // Typing and clearing a search resets both filters; clearing an empty box changes nothing.
+            Phone.Run("type -");
             Phone.Run("type");
             TakeOutput();
             foreach (var command in commands)
@@ -64,6 +68,31 @@ namespace TaradodatApp.Tests
             var output = _output.ToString();
             _output.GetStringBuilder().Clear();
             return output;
+        }
+
+        /// <summary>
+        /// The Arabic names of the channel cards on the screen, in their order.
+        /// </summary>
+        public static List<string> CardNames(string screen)
+        {
+            return Lines(screen).Where(line => line.Contains(" | البلد: | ")).Select(line => line.Split(" | ")[1]).ToList();
+        }
+
+        /// <summary>
+        /// The filter names of an open popup with the channel count each shows, in their order.
+        /// </summary>
+        public static List<(string Name, int Count)> FilterCounts(string screen)
+        {
+            return Lines(screen).Select(line => line.Split(" | ")).Where(cells => cells.Length == 3 && cells[2] == "قناة").Select(cells => (cells[0], int.Parse(cells[1]))).ToList();
+        }
+
+        /// <summary>
+        /// What the box under the label shows: the chosen country or category.
+        /// </summary>
+        public static string BoxUnder(string screen, string label)
+        {
+            var lines = Lines(screen);
+            return lines[Array.IndexOf(lines, label) + 1];
         }
 
         public static string[] Lines(string screen)

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Xamarin.Forms;
 using Xunit;
@@ -23,8 +22,8 @@ namespace TaradodatApp.Tests
                 .Select(channel => $"{channel.ch_frequency} | {channel.ch_name_ar} | البلد: | {channel.ch_country} | التصنيف: | {channel.ch_category}");
             Assert.Equal(expected, lines.Where(line => line.Contains(" | البلد: | ")));
 
-            Assert.Equal("الكل", lines[Array.IndexOf(lines, "- البلد -") + 1]);
-            Assert.Equal("الكل", lines[Array.IndexOf(lines, "- التصنيف -") + 1]);
+            Assert.Equal("الكل", PhoneFixture.BoxUnder(_phone.StartScreen, "- البلد -"));
+            Assert.Equal("الكل", PhoneFixture.BoxUnder(_phone.StartScreen, "- التصنيف -"));
 
             var mainPage = _phone.Phone.Navigation.RootPage;
             Assert.False(mainPage.FindByName<View>("bnnerAdControl").IsVisible);
