@@ -19,14 +19,14 @@ namespace Rg.Plugins.Popup.Services
         /// <summary>
         /// Shows the page on top and sends its appearing, as the plug-in does on a phone.
         /// </summary>
-        public Task PushAsync(PopupPage page, bool animate = true)
+        public Task PushAsync(PopupPage page, bool animate)
         {
             _popupStack.Add(page);
             page.SendAppearing();
             return Task.CompletedTask;
         }
 
-        public Task PopAllAsync(bool animate = true)
+        public Task PopAllAsync()
         {
             var pages = _popupStack.ToArray();
             _popupStack.Clear();
