@@ -2,7 +2,6 @@
 // app, prints what a person would see on the screen and hands typing and taps to the app. Nothing
 // is drawn or laid out.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Rg.Plugins.Popup.Services;
@@ -167,7 +166,6 @@ namespace TaradodatApp.Host
             {
                 yield return new Shown { Element = element, Text = text, List = list, Item = item };
             }
-            var children = ((IElementController)element).LogicalChildren.AsEnumerable();
             if (element is CollectionView collection)
             {
                 foreach (var each in collection.ItemsSource ?? new object[0])
@@ -178,7 +176,7 @@ namespace TaradodatApp.Host
                     }
                 }
             }
-            foreach (var child in children)
+            foreach (var child in ((IElementController)element).LogicalChildren)
             {
                 foreach (var shown in Visible(child, list, item))
                 {
