@@ -87,7 +87,7 @@ namespace TaradodatApp.ViewModels
         public async Task SendEmail()
         {
 
-            await Launcher.OpenAsync($"mailto: contact@example.com");
+            await Launcher.OpenAsync($"mailto:contact@example.com");
         }
 
 

@@ -175,9 +175,8 @@ namespace TaradodatApp.ViewModels
                        if (SelectedCountyFilter.FilterName != "الكل" && SelectedCountyFilter.FilterName != "بلدان اخرى")
                        {
                            // The category is reset when a country is applied, so the two filters
-                           // never narrow the list together; this reset takes its value from the
-                           // countries list, not the categories list.
-                           SelectedCategoryFilter = Data.ChannelsCountriesData.channelsCountries.First();
+                           // never narrow the list together.
+                           SelectedCategoryFilter = Data.ChannelsCategoriesData.channelsCategories.First();
 
                            ChannelsList = App.appChannelsList.Where(channel => channel.ch_country == SelectedCountyFilter.FilterName).ToList();
                        }
@@ -186,13 +185,13 @@ namespace TaradodatApp.ViewModels
 
 
                            ChannelsList = OtherCountriesChannels().ToList();
-                           SelectedCategoryFilter = Data.ChannelsCountriesData.channelsCountries.First();
+                           SelectedCategoryFilter = Data.ChannelsCategoriesData.channelsCategories.First();
 
                        }
                        else
                        {
                            ChannelsList = App.appChannelsList.ToList();
-                           SelectedCategoryFilter = Data.ChannelsCountriesData.channelsCountries.First();
+                           SelectedCategoryFilter = Data.ChannelsCategoriesData.channelsCategories.First();
                        }
                        MessagingCenter.Unsubscribe<App>(App.Current, "BtnOk_Clicked");
                    });
@@ -226,14 +225,14 @@ namespace TaradodatApp.ViewModels
                         {
                             ChannelsList = App.appChannelsList.ToList();
                             // The country is reset when a category is applied, so only one filter
-                            // is active at a time; the reset value comes from the categories list.
-                            SelectedCountyFilter = TaradodatApp.Data.ChannelsCategoriesData.channelsCategories.First();
+                            // is active at a time.
+                            SelectedCountyFilter = TaradodatApp.Data.ChannelsCountriesData.channelsCountries.First();
                         }
                         else
                         {
                             ChannelsList = App.appChannelsList.Where(channel => channel.ch_category == SelectedCategoryFilter.FilterName).ToList();
 
-                            SelectedCountyFilter = TaradodatApp.Data.ChannelsCategoriesData.channelsCategories.First();
+                            SelectedCountyFilter = TaradodatApp.Data.ChannelsCountriesData.channelsCountries.First();
                         }
                         MessagingCenter.Unsubscribe<App>(App.Current, "BtnOk_Clicked");
                     });
