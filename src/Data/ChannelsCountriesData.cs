@@ -43,7 +43,7 @@ namespace TaradodatApp.Data
             channelsCountries.Add(new FilterModel { FilterName = "عمان" });
             channelsCountries.Add(new FilterModel { FilterName = "البحرين" });
             // The catch-all goes last; its count comes from the exclusion list in
-            // getChannelsCategoryCount, not from this list.
+            // getChannelsCountryCount, not from this list.
             channelsCountries.Add(new FilterModel { FilterName = "بلدان اخرى" });
 
             foreach (var country in channelsCountries){
@@ -54,11 +54,11 @@ namespace TaradodatApp.Data
                 }
 
                 country.ChnnelsCount = 
-                   getChannelsCategoryCount(country.FilterName);
+                   getChannelsCountryCount(country.FilterName);
             }
         }
 
-        static int getChannelsCategoryCount(string FilterName)
+        static int getChannelsCountryCount(string FilterName)
         {
             // Channels whose country is in the exclusion list below are left out of this count,
             // and that list is kept apart from the entries above. Adding a country entry means
