@@ -8,7 +8,7 @@ namespace TaradodatApp
     public partial class App : Application
     {
         /// <summary>
-        /// Holds the same list instance as ChannelsServicesD.channelsList, not a copy.
+        /// Holds the same list instance as ChannelsServices.channelsList, not a copy.
         /// </summary>
         public static List<Channel> appChannelsList;
         public App()
@@ -18,7 +18,7 @@ namespace TaradodatApp
             MainPage = new NavigationPage(new MainPage());
             // The list is copied after MainPage is constructed, so MainPage's constructor cannot
             // read appChannelsList; it is still null then.
-            appChannelsList = ChannelsServicesD.channelsList;
+            appChannelsList = ChannelsServices.channelsList;
         }
 
         protected override void OnStart()

@@ -7,7 +7,7 @@ using TaradodatApp.Models;
 
 namespace TaradodatApp.Services
 {
-   public class ChannelsServicesD
+   public class ChannelsServices
     {
         /// <summary>
         /// Each read of this property opens and parses the embedded file again and returns a new
