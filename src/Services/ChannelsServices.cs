@@ -19,15 +19,13 @@ namespace TaradodatApp.Services
         static List<Channel> GetChannels()
         {
             string resource = "NileChannels2020.json";
-            List<Channel> returnList = new List<Channel>();
             var assembly = typeof(App).GetTypeInfo().Assembly;
             // The resource name is the assembly name, a dot and the file name; a mismatch gives a
             // null stream, and the StreamReader constructor throws on null.
             using (StreamReader reader = new StreamReader(assembly.GetManifestResourceStream(assembly.GetName().Name + "." + resource)))
             {
-                returnList = JsonConvert.DeserializeObject<List<Channel>>(reader.ReadToEnd());
+                return JsonConvert.DeserializeObject<List<Channel>>(reader.ReadToEnd());
             }
-           return returnList.ToList();
         }
 
 

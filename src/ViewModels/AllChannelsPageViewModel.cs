@@ -184,7 +184,7 @@ namespace TaradodatApp.ViewModels
                        {
 
 
-                           ChannelsList = OtherCountriesChannels().ToList();
+                           ChannelsList = OtherCountriesChannels();
                            SelectedCategoryFilter = Data.ChannelsCategoriesData.channelsCategories.First();
 
                        }
@@ -286,7 +286,7 @@ namespace TaradodatApp.ViewModels
         /// </summary>
         List<Channel> OtherCountriesChannels()
         {
-            List<Channel> channels = App.appChannelsList.Where(channel =>
+            return App.appChannelsList.Where(channel =>
                                         channel.ch_country != "مصر" &&
                                         channel.ch_country != "السعودية" &&
                                         channel.ch_country != "العراق" &&
@@ -308,7 +308,6 @@ namespace TaradodatApp.ViewModels
                                         channel.ch_country != "موريتانيا" &&
                                         channel.ch_country != "لايوجد"
             ).ToList();
-            return channels;
         }
 
     }
