@@ -146,12 +146,12 @@ namespace TaradodatApp.ViewModels
         {
             try
             {
-                var packageName = "https://play.google.com/store/apps/details?id=com.fentelin.taradodat";
+                var storeUrl = "https://play.google.com/store/apps/details?id=com.fentelin.taradodat";
                 // The page opens only when the platform says the URL can be opened; otherwise, or
                 // on an exception, nothing happens and no message is shown.
-                if (await Launcher.CanOpenAsync(packageName))
+                if (await Launcher.CanOpenAsync(storeUrl))
                 {
-                    await Launcher.OpenAsync(packageName);
+                    await Launcher.OpenAsync(storeUrl);
                 }
             }
             catch (Exception)
