@@ -5,11 +5,11 @@ using static TaradodatApp.Tests.PhoneFixture;
 namespace TaradodatApp.Tests
 {
     [Collection("Phone")]
-    public class JobTests
+    public class FeatureTests
     {
         readonly PhoneFixture _phone;
 
-        public JobTests(PhoneFixture phone)
+        public FeatureTests(PhoneFixture phone)
         {
             _phone = phone;
         }
